@@ -18,13 +18,6 @@ public enum SoundType
     Pass_4
 }
 
-public enum TimeState
-{
-    None,
-    TheSameMonth,
-    TheSameDay
-}
-
 /// <summary>
 /// 广告位
 /// </summary>

@@ -46,13 +46,13 @@ public class DateTimeMgr
     {
         get
         {
-            return lastTime;
+            return PlayerPrefs.GetString(Key_DateTime, lastTime);
         }
     }
 
     public void Init()
     {
-        // Writes the fixed lastTime field to PlayerPrefs; nothing stored is read back.
+        // Writes the last sign-in back, or the lastTime field when none is saved.
         PlayerPrefs.SetString(Key_DateTime, LastTime);
     }
 
@@ -63,8 +63,8 @@ public class DateTimeMgr
     /// <returns>返回签到状态</returns>
     public TimeState SignInJudge(DateTime currentTime)
     {
-        // LastTime always returns the field, so the value saved below is not what gets compared
-        // here. Convert.ToDateTime parses using the current culture.
+        // LastTime reads the previous sign-in saved below. Convert.ToDateTime parses using the
+        // current culture.
         DateTime lastTime = Convert.ToDateTime(LastTime);
         //更新本次签到
         PlayerPrefs.SetString(Key_DateTime, currentTime.ToString());

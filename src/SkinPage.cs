@@ -75,11 +75,11 @@ public class SkinPage : MonoBehaviour {
 
     /// <summary>
     /// Steps slow as the end nears: 0.05 s, then 0.15 s for the last 10, 0.2 s for the last 5 and
-    /// 0.3 s for the last 2. Number persists between draws, so the final highlight depends on where
-    /// the previous spin stopped.
+    /// 0.3 s for the last 2. Each spin starts from the first cell, so it stops on the drawn skin.
     /// </summary>
     IEnumerator startMove(int turns)
     {
+        Number = 0;
         float times = 0.05f;
         for (int i = 0; i < turns; i++)
         {

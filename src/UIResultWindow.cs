@@ -91,10 +91,10 @@ public class UIResultWindow : MonoBehaviour
         else
             awardPre.SetActive(true);
 
-        // The label and AddJewel run even when the reward panel is hidden, so a zero or negative
-        // value still goes to AddJewel.
+        // Only an award that the panel shows is added.
         awardText.text = "X " + awardJewel;
-        JewelMgr.Instance.AddJewel(awardJewel);
+        if (awardJewel > 0)
+            JewelMgr.Instance.AddJewel(awardJewel);
     }
     #endregion
 

@@ -29,11 +29,15 @@ public class UIWindowMount : AbstractUIWindow
     }
 
     Dictionary<UIWindowID, string> windowsPath;
+
+    void Awake()
+    {
+        instance = this;
+    }
     
     public static void Mount(UIWindowID id, UIWindow w)
     {
-        // Goes through the static instance, which must already be assigned before any window is
-        // mounted.
+        // Goes through the static instance, which Awake assigns.
         instance.MountWindow(id, w);
     }
     //注入字典
