@@ -121,9 +121,10 @@ namespace UnityEngine
             }
             Vector3 diff = p - closest;
             float dist = diff.magnitude;
-            if (dist >= r) return false;
+            bool inside = Enumerable.Range(0, 3).All(i => Math.Abs(l[i]) <= half[i]);
+            if (!inside && dist >= r) return false;
             Vector3 n;
-            if (dist > 1e-6f)
+            if (!inside)
             {
                 n = diff / dist;
                 p = closest + n * r;
