@@ -19,7 +19,9 @@ public class GameRun
     /// <summary>From empty prefs unless keepPrefs (a second start); "wait 4" reaches the main menu.</summary>
     public static GameRun Start(bool keepPrefs = false, params string[] commands)
     {
+        // The game's managers are static: a new process would start them from the saved prefs.
         if (!keepPrefs) PlayerPrefs.DeleteAll();
+        JewelMgr.Instance.Init();
         ScoreMgr.Instance.PlayerScore = 0;
         UnityEngine.Random.InitState(1);
         GameRun run = new GameRun();
