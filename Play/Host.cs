@@ -82,7 +82,7 @@ namespace Play
                 if (g.GetComponent<AbstractUIWindow>() != null) Console.WriteLine("== " + g.name);
                 if (g.GetComponent<Text>() is Text t && t.enabled) Console.WriteLine("  " + g.name + ": " + t.text);
                 if (g.GetComponent<Image>() is Image i && i.enabled)
-                    Console.WriteLine("  " + g.name + ": [" + (i.sprite ? i.sprite.name : "none") + "]" + (i.fillAmount < 1 ? " fill " + i.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : ""));
+                    Console.WriteLine("  " + g.name + ": [" + (i.sprite ? i.sprite.name : "none") + "] fill " + i.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
             }
         }
     }

@@ -135,6 +135,8 @@ public class PartsTests
         Assert.Equal(10, rings.childCount);
         Assert.All(Enumerable.Range(0, 10).Select(rings.GetChild), t => Assert.False(t.GetComponent<GroundTrigger>().isEnter));
         Assert.Equal("empty(Clone)", rings.GetChild(9).name);
+        Play.Host.Run("drag 100");
+        Assert.Equal(350f, rings.localEulerAngles.y, 2);
     }
 
     [Fact]
