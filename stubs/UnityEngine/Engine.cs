@@ -44,8 +44,8 @@ namespace UnityEngine
         internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static string pendingScene;
         static bool loading, inFrame;
-        public static int frame;
-        public static double time;
+        internal static int frame;
+        internal static double time;
 
         /// <summary>Destroys every object and forgets scenes, resources and input: a new start of the player.</summary>
         public static void Reset()

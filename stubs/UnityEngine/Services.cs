@@ -11,10 +11,9 @@ namespace UnityEngine
     {
         public static float deltaTime { get { return Engine.FrameTime; } }
         public static float fixedDeltaTime { get { return Engine.FrameTime; } }
-        public static float time { get { return (float)Engine.time; } }
     }
 
-    public enum KeyCode { None, Escape, Space }
+    public enum KeyCode { Escape, Space }
 
     public static class Input
     {
@@ -75,7 +74,7 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { WindowsEditor, Android }
+    public enum RuntimePlatform { Android }
 
     public static class Application
     {

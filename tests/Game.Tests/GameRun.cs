@@ -35,7 +35,6 @@ public class GameRun
     {
         Console.SetOut(new StringWriter());
         PlayerPrefs.DeleteAll();
-        Play.Host.Start();
         Engine.Reset();
     }
 
