@@ -27,12 +27,12 @@ namespace Play
         {
             string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
             string arg = w.Length > 1 ? w[1] : null;
-            int n;
+            int n = 0;
             float f;
             if (w.Length == 0) return true;
             if (w[0] == "quit") return false;
             if (w[0] == "wait" && w.Length == 2 && float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) Engine.Run(f);
-            else if (w[0] == "press" && (w.Length == 2 || w.Length == 3 && int.TryParse(w[2], out n))) Press(arg, w.Length == 3 ? int.Parse(w[2]) : 0);
+            else if (w[0] == "press" && (w.Length == 2 || w.Length == 3 && int.TryParse(w[2], out n))) Press(arg, n);
             else if (w[0] == "drag" && w.Length == 2 && float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) Drag(f);
             else if (w[0] == "key" && (arg == "escape" || arg == "space")) { Input.PressKey(arg == "escape" ? KeyCode.Escape : KeyCode.Space); Engine.Step(); }
             else if (w[0] == "ad" && w.Length == 2 && AndroidControl.Instance) AndroidControl.Instance.gameObject.SendMessage("AndroidCallBack", arg);
