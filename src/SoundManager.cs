@@ -58,6 +58,7 @@ public class SoundManager : MonoBehaviour {
 		else{
 			isSoundEffectOpen = false;
 		}
+		Refresh();
 	}
 	
 

@@ -70,4 +70,18 @@ public class StartTests
         run.Do("wait 2");
         Assert.Contains("[sound] Strike", run.Printed());
     }
+
+    [Fact]
+    public void Sound_ChannelsSavedOffStaySilentOnTheNextStart()
+    {
+        GameRun.Start(false, "wait 4");
+        PlayerPrefs.SetInt("KeyBGMusicStatus", 0);
+        PlayerPrefs.SetInt("KeySoundEffectStatus", 0);
+        GameRun run = GameRun.Start(true, "wait 4");
+        Assert.Contains("voiceImage: [voice_close]", run.Show());
+        run.Do("press Btn_OnLevelEnter", "wait 3");
+        Assert.DoesNotContain("[sound]", run.Printed());
+        run = GameRun.Start(true, "wait 4", "press Btn_OnVoiceSettingEnter", "wait 2");
+        Assert.Contains("[sound] Strike", run.Printed());
+    }
 }
