@@ -55,13 +55,14 @@ public class SkinPage : MonoBehaviour {
         int i = Turns + 15;
         SkinIndex s = new SkinIndex(curPage, Turns);
         si = s;
-        StartCoroutine(WaiteAction(i, cb, si));
+        // Runs on UIManager, so a draw already paid for still ends when the shop is closed.
+        UIManager.Instance.StartCoroutine(WaiteAction(i, cb, si));
     }
 
     IEnumerator WaiteAction(int index,Action<SkinIndex> cb, SkinIndex si)
     {
 
-        yield return StartCoroutine(startMove(index));
+        yield return UIManager.Instance.StartCoroutine(startMove(index));
 
         if (cb != null)
         {

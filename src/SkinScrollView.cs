@@ -52,10 +52,12 @@ public class SkinScrollView : MonoBehaviour , IEndDragHandler , IBeginDragHandle
     }
 
     /// <summary>
-    /// Each enable resets to page 0 without firing OnPageChanged.
+    /// Each enable resets to page 0 without firing OnPageChanged; the snap target too, so a snap
+    /// left running when the shop closed does not scroll back to its page.
     /// </summary>
     void OnEnable(){
         rect.horizontalNormalizedPosition = 0;
+        targethorizontal = 0;
         currentPageIndex = 0;
     }
 

@@ -238,7 +238,8 @@ public class UISkinWindow : MonoBehaviour
                 }
 
             });
-        StartCoroutine(RangeWait());
+        // Runs on UIManager, so closing the shop does not stop the timer and leave the button locked.
+        UIManager.Instance.StartCoroutine(RangeWait());
     }
 
     IEnumerator RangeWait()

@@ -41,6 +41,10 @@ public class ShopTests
         run.Do("press ClickSelect 2");
         Assert.Equal("skin_01", BallMaterial());
         Assert.StartsWith("1,2:", PlayerPrefs.GetString("Key_SkinStatus"));
+
+        run.Do("press Btn_OnRightClick", "press Btn_OnExitClick", "wait 1", "press Btn_OnSkinEnter", "wait 1");
+        Assert.Equal(0, Find("ScrollView").GetComponent<ScrollRect>().horizontalNormalizedPosition);
+        Assert.Contains("priceText: 50", run.Show());
     }
 
     /// <summary>Draws with the given seed; returns the last highlighted cell (1-based) before a tip shows.</summary>
@@ -84,6 +88,23 @@ public class ShopTests
         Assert.Equal(10, JewelMgr.Instance.GetJewel());
         run.Do("press Btn_OnSpendClick");
         Assert.Equal(10, JewelMgr.Instance.GetJewel());
+    }
+
+    [Fact]
+    public void Lottery_ClosingTheShopMidDraw_StillGivesTheSkin_AndFreesTheButton()
+    {
+        GameRun run = Shop("press Btn_OnFreeJewelClick", "ad 3,1", "press Btn_OnSureClick");
+        UnityEngine.Random.InitState(3);
+        run.Do("press Btn_OnSpendClick", "wait 0.5", "press Btn_OnExitClick", "wait 3");
+        string shown = run.Show();
+        Assert.Contains("== BuyTip", shown);
+        int drawn = int.Parse(Regex.Match(shown, @"skinSprite: \[skin_icon_1_(\d)\]").Groups[1].Value);
+        Assert.True(SkinMgr.Instance.isOwnSkin(new SkinIndex(1, drawn)));
+        run.Do("press Btn_OnUseClick", "wait 0.1");
+        Assert.Equal("skin_0" + (drawn - 1), BallMaterial());
+
+        run.Do("press Btn_OnSkinEnter", "press Btn_OnFreeJewelClick", "ad 3,1", "press Btn_OnSureClick", "press Btn_OnSpendClick");
+        Assert.Equal(0, JewelMgr.Instance.GetJewel());
     }
 
     [Fact]
