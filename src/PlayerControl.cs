@@ -157,8 +157,6 @@ public class PlayerControl : MonoBehaviour
             }
         }
 
-        // Force is added once per rendered frame, so its total effect depends on the frame rate.
-        _rig.AddForce(Vector3.down * forceDown);
         // 开始下落动画
         if (_rig.velocity.y < 0 && isPlayAnnimation)
         {
@@ -178,7 +176,8 @@ public class PlayerControl : MonoBehaviour
 
     void FixedUpdate()
     {
-
+        // Added once per physics step, so its effect does not depend on the frame rate.
+        _rig.AddForce(Vector3.down * forceDown);
     }
 
     /// <summary>

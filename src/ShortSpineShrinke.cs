@@ -17,15 +17,15 @@ public class ShortSpineShrinke : MonoBehaviour
         //循环动画
         while (true)
         {
-            // Flips direction once y leaves the range -0.05 to 0.2, making the part bob between
-            // them.
-            if (transform.localPosition.y < -0.05f || transform.localPosition.y > 0.2f)
+            // Flips direction when y is outside the range -0.05 to 0.2 and still moving away from
+            // it, making the part bob between them.
+            if (transform.localPosition.y < -0.05f && speed < 0 || transform.localPosition.y > 0.2f && speed > 0)
             {
                 speed = -speed;
             }
             transform.localPosition += Vector3.up * speed * Time.deltaTime;
-            // Waits about one frame's time before the next step.
-            yield return new WaitForSeconds(Time.deltaTime);
+            // Waits one frame before the next step.
+            yield return null;
         }
     }
 

@@ -56,7 +56,7 @@ public class UIReviveWindow : MonoBehaviour {
         // tempTime.
         while (timerClock > 0)
         {
-            yield return new WaitForSeconds(Time.deltaTime);
+            yield return null;
             timerClock -= Time.deltaTime;
             revive.fillAmount = timerClock / tempTime;
         }

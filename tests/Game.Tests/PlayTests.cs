@@ -30,6 +30,11 @@ public class PlayTests
         Assert.Equal(15, CenterPillar.Instance.currentLevel);
         Assert.Equal(11, pillar.childCount);
         Assert.Equal(0, PlayerPrefs.GetInt(SceneMatrialSetting.Key_MaterialCount));
+        // Spikes left above their range (as after a frame hitch) bob back into it.
+        Transform spikes = Engine.SceneObjects().First(g => g.GetComponent<ShortSpineShrinke>() != null && g.activeInHierarchy).transform;
+        spikes.localPosition = new Vector3(spikes.localPosition.x, 0.5f, spikes.localPosition.z);
+        Engine.Run(1);
+        Assert.InRange(spikes.localPosition.y, -0.06f, 0.21f);
         CenterPillar.Instance.Init();
         Engine.Step();
         int colours = PlayerPrefs.GetInt(SceneMatrialSetting.Key_MaterialCount);
