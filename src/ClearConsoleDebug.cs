@@ -22,8 +22,9 @@ public class ClearConsoleDebug : MonoBehaviour {
     }
 
     static void ClearConsole(){
-        // Outside the editor the type lookup returns null, so GetMethod throws.
+        // Outside the editor the type lookup returns null and there is no console to clear.
         Type log = Type.GetType("UnityEditorInternal.LogEntries,UnityEditor.dll");
+        if (log == null) return;
         MethodInfo clearMethod = log.GetMethod("Clear", BindingFlags.Static | BindingFlags.Public);
         clearMethod.Invoke(null, null);
 

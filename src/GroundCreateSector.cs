@@ -57,12 +57,12 @@ public class GroundCreateSector : MonoBehaviour
         //遍历是否地板全部存在
         for (int x = 0; x < transform.childCount; x++)
         {
-            // Returning here ends all of OnEnable. The red-only check further down therefore runs
-            // only when all eight sectors were shown.
+            // Leaves the loop at the first hidden sector; the red-only check further down still
+            // runs.
             if (!transform.GetChild(x).gameObject.activeSelf)
             {
                 isActiiveSelf = false;
-                return;
+                break;
             }
             isActiiveSelf = true;
         }
@@ -91,6 +91,9 @@ public class GroundCreateSector : MonoBehaviour
         if (isTagWithChassis)
         {
             GameObject obj = transform.GetChild(Random.Range(0, transform.childCount)).gameObject;
+            // Only a shown sector can become the floor.
+            while (!obj.activeSelf)
+                obj = transform.GetChild(Random.Range(0, transform.childCount)).gameObject;
             obj.transform.GetChild(0).GetComponent<MeshRenderer>().material.color = Color.black;
             obj.transform.GetChild(0).tag = "chassis";
         }

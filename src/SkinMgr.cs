@@ -61,10 +61,11 @@ public class SkinMgr  {
 			}
 		}
 
-		// On first launch the default skin is added and saved before the stored string is read, so
-		// it is parsed back from that save.
+		// On first launch the default skin is added and saved; nothing else is stored yet, so the
+		// save is not parsed back into the map, which would own it twice.
 		if (StartGame.isFirstEnterGame){
 			AddSkin(new SkinIndex(1,1));
+			return;
 		}
 	
 		 string data = PlayerPrefs.GetString(Key_SkinStatus,string.Empty);
