@@ -56,24 +56,24 @@ public class CenterPillar : MonoBehaviour
         ClearAll();
         PlayerControl.Instance.extraAddScore = -1;
         // The saved counter runs 1, 2, then resets at 3, so every third Init rolls new scenery.
-        int i = PlayerPrefs.GetInt(ConstantMgr.Key_PlayGameTimes);
-        ++i;
+        int playTimes = PlayerPrefs.GetInt(ConstantMgr.Key_PlayGameTimes);
+        ++playTimes;
         //当游戏次数达到3，更新场景
-        if (i >= 3)
+        if (playTimes >= 3)
         {
-            i = 0;
+            playTimes = 0;
 			materialCount = SceneMatrialSetting.Instance.SceneMaterialSet ();
         }
-        PlayerPrefs.SetInt(ConstantMgr.Key_PlayGameTimes, i);
+        PlayerPrefs.SetInt(ConstantMgr.Key_PlayGameTimes, playTimes);
 
-        int i1 = ConstantMgr.Instance.LevelCustoms;
-        if (i1> maxNumberLoopLevel)
+        int level = ConstantMgr.Instance.LevelCustoms;
+        if (level> maxNumberLoopLevel)
         {
             // For example, level 25 gives 10 + 25 % 20 = 15, and level 40 gives 10. _LevelConfig_1
             // therefore needs at least 29 entries.
-            i1 = loopNum + i1 % maxNumberLoopLevel;
+            level = loopNum + level % maxNumberLoopLevel;
         }
-        currentLevel = i1;
+        currentLevel = level;
         if (transform.childCount != 0)
         {
             for (int j = transform.childCount - 1; j >= 0; j--)
