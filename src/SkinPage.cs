@@ -53,8 +53,7 @@ public class SkinPage : MonoBehaviour {
     {
         int Turns = UnityEngine.Random.Range(1, binks.Count + 1);
         int i = Turns + 15;
-        SkinIndex s = new SkinIndex(curPage, Turns);
-        si = s;
+        si = new SkinIndex(curPage, Turns);
         // Runs on UIManager, so a draw already paid for still ends when the shop is closed.
         UIManager.Instance.StartCoroutine(WaiteAction(i, cb, si));
     }
