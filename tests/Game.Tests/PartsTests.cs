@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 14-19: parts that run wherever a scene puts them, placed here on objects the test makes.</summary>
+/// <summary>Parts that run wherever a scene puts them, placed here on objects the test makes.</summary>
 public class PartsTests
 {
     static List<List<string>> Rows(params string[] rows) { return rows.Select(r => r.Split(';').ToList()).ToList(); }

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static GameRun;
 
-/// <summary>Jobs 5-9: level building, play, death and revive, result, level end.</summary>
+/// <summary>Level building, play, death and revive, result, level end.</summary>
 public class PlayTests
 {
     static GameRun Playing(params string[] commands)

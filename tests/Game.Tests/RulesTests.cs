@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static GameRun;
 
-/// <summary>Rules that the jobs rest on: jewel bounds, the best score, a sprinting ball, page bounds.</summary>
+/// <summary>Rules that the game rests on: jewel bounds, the best score, a sprinting ball, page bounds.</summary>
 public class RulesTests
 {
     [Fact]

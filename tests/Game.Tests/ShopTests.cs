@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static GameRun;
 
-/// <summary>Jobs 10-13: skin shop, lottery, ads and rewards, back key.</summary>
+/// <summary>Skin shop, lottery, ads and rewards, back key.</summary>
 public class ShopTests
 {
     static GameRun Shop(params string[] commands)

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static GameRun;
 
-/// <summary>Jobs 1-4: logo, start-up, main menu, sound.</summary>
+/// <summary>Logo, start-up, main menu, sound.</summary>
 public class StartTests
 {
     [Fact]
